@@ -91,12 +91,12 @@ public class Level
 		return o;
 	}
 
-	static void Send(string message, object value = null)
+	static void Send(string message)
 	{
 		foreach (var o in GameObject.all.ToArray())
 		{
 			if (o.activeSelf)
-				o.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+				o.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
