@@ -146,7 +146,7 @@ public class ackMotorBehaviour : MonoBehaviour
 
         // The gear band is refreshed when speed is near a multiple of gRange or has passed the
         // current band's top; with gRange 5, a speed of 12 gives gear 2.
-        if (speed % gRange <= 0.01f || (gRange * _gear) <= speed)
+        if (speed % gRange <= 0.01f || (gRange * (_gear + 1)) <= speed)
         {
             float vol = Random.Range(volumeThrottleRange.x, volumeThrottleRange.y);
 

@@ -76,9 +76,6 @@ public class ackSteerBehaviour : MonoBehaviour {
                 _carblinker.SetActive(true);
             }
 
-            // In this direction the rotation is changed a second time, so steering one way turns
-            // the wheel twice as fast as steering the other.
-            _zRotation -= input * steering;
             if (isleftWheel)
             {
                 _zRotation = ClampAngle(_zRotation, -_ackermannAngleInterior, _ackermannAngleInterior, 0);

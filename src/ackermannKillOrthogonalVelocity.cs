@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Each frame the velocity is split into the body's own axes and each part is scaled, so a factor
+/// Each physics step the velocity is split into the body's own axes and each part is scaled, so a factor
 /// of 1 keeps that part and 0 removes it.
 /// </summary>
 public class ackermannKillOrthogonalVelocity : MonoBehaviour
@@ -16,7 +16,7 @@ public class ackermannKillOrthogonalVelocity : MonoBehaviour
       _rigidbody = GetComponent<Rigidbody2D>();
    }
 
-   void Update()
+   void FixedUpdate()
    {
       // The axes come from this transform's rotation, so steering the body turns which velocity
       // part counts as sideways.

@@ -47,7 +47,7 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void SteeringTurnsTheInnerWheelFurtherOneWayTwiceAsFastAndBackToStraight()
+	public void SteeringTurnsTheInnerWheelFurtherAsFastEitherWayAndBackToStraight()
 	{
 		var level = new Level(true);
 		Transform left = level.wheels[0].transform, right = level.wheels[1].transform;
@@ -65,7 +65,7 @@ public class ScriptTests
 		Assert.False(level.blinker.activeSelf);
 		level.Command("key Horizontal -1");
 		level.Command("run 5");
-		Assert.Equal(2 * 5 * 20 * 0.02f, Level.Angle(left), 3);
+		Assert.Equal(5 * 20 * 0.02f, Level.Angle(left), 3);
 		level.Command("key Horizontal 1");
 		level.Command("run 300");
 		// turning right, the right wheel is the inner one: atan(1.6 / (1.5 * 1.6 - 1 / 2)) against atan(1.6 / (1.5 * 1.6 + 1 / 2))
@@ -82,7 +82,7 @@ public class ScriptTests
 		wheel.transform.localRotation = Quaternion.AngleAxis(90, Vector3.forward);
 		var body = wheel.GetComponent<Rigidbody2D>();
 		body.velocity = new Vector2(1, 2);
-		wheel.SendMessage("Update", null, SendMessageOptions.DontRequireReceiver);
+		wheel.SendMessage("FixedUpdate", null, SendMessageOptions.DontRequireReceiver);
 		// the wheel points along y: its sideways part, x, is scaled by floatinessY 0.1
 		Assert.Equal(0.1f, body.velocity.x, 4);
 		Assert.Equal(2, body.velocity.y, 4);
