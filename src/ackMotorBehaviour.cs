@@ -64,16 +64,16 @@ public class ackMotorBehaviour : MonoBehaviour
         // always drives forward and the brake input drives backward.
         if (_gearBox != null)
         {
-            behaviourOne();
+            motorWithGearbox();
         }          
         else
         {
-            behaviourTwo();
+            motorWithoutGearbox();
         }
         
     }
 
-    void behaviourOne()
+    void motorWithGearbox()
     {
         var direction = _gearBox.GetComponent<gearBehaviour>().gearFlag ? 1f : -1f;
         var axis = _inputThrottlePedal != null ? _inputThrottlePedal.GetComponent<throttleBehaviour>().speed : Input.GetAxis("Vertical");
@@ -111,7 +111,7 @@ public class ackMotorBehaviour : MonoBehaviour
         engineSound(axis, speedGearChange);
     }
 
-    void behaviourTwo()
+    void motorWithoutGearbox()
     {
         var accelInput = _inputThrottlePedal != null ? _inputThrottlePedal.GetComponent<throttleBehaviour>().speed : Input.GetAxis("Vertical");
         var brakeInput = _inputBreakPedal != null ? _inputBreakPedal.GetComponent<throttleBehaviour>().speed : Input.GetAxis("Vertical");
