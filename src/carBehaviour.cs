@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class carBehaviour : MonoBehaviour 
 {
-	private const int myrand = 1000;
+	private const int randomRange = 1000;
 	public Sprite[] chasisStyle;
 	public AudioClip[] crashSound;
 	private bool _carIsCrashed;
-	private bool istrue;
+	private bool _canCrash;
 	
 	void Start()
     {
-		istrue = true;
+		_canCrash = true;
 	}
 	
 	void OnEnable()
@@ -25,21 +25,21 @@ public class carBehaviour : MonoBehaviour
 	
 	void OnTriggerEnter2D(Collider2D other)
     {
-		// istrue lets a crash be handled only once; later enemy contacts play no sound or shake.
-		if (other.tag == "enemy" && istrue)
+		// _canCrash lets a crash be handled only once; later enemy contacts play no sound or shake.
+		if (other.tag == "enemy" && _canCrash)
         {
 			//executa shake na camera quando bate em outro carro
 			Camera.main.SendMessage ("OnShake", null, SendMessageOptions.DontRequireReceiver);
 			AudioSource.PlayClipAtPoint (crashSound[randomArrayIndex(crashSound.Length)], transform.position);
 			_carIsCrashed = true;
-			istrue = false;
+			_canCrash = false;
 		}
 	}
 	
 	public int randomArrayIndex(int length)
     {
 		//Returns a random index
-		int rand = UnityEngine.Random.Range(0, myrand);
+		int rand = UnityEngine.Random.Range(0, randomRange);
 		// The index is a draw from 0 to 999 taken modulo length, so length must be greater than
 		// zero. An empty crashSound array therefore fails on a crash.
 		return rand % length;
